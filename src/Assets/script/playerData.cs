@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class PlayerData : MonoBehaviour
+{
+    public string playerName;
+    public int team;
+
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
