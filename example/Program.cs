@@ -9,6 +9,9 @@ using UnityEngine.UI;
 
 public static class Program
 {
+    // Each scene's setting for the game's database: MariaDB on this machine, as db/setup makes it.
+    public const string connString = "SERVER=localhost; DATABASE=zombies_island; UID=zombies; PASSWORD=zombies; SslMode=Disabled";
+
     public static void Main()
     {
         RegisterScenes();
@@ -35,6 +38,7 @@ public static class Program
             data.gameObject.AddComponent<DontDestroy>();
             var player = Make<Player>("Player");
             player.player = data;
+            player.connString = connString;
             player.loadScreen = Make("loadScreen");
             player.GameLogo = Make<RawImage>("GameLogo", player.loadScreen);
             player.HGLogo = Make<RawImage>("HGLogo", player.loadScreen);
@@ -70,6 +74,7 @@ public static class Program
                 display.canvasRiddle = action.display.AddComponent<RectTransform>();
                 dynamic riddle = n < 7 ? action.display.AddComponent<Riddle>() : action.display.AddComponent<Riddle7>();
                 riddle.riddleNbr = n;
+                riddle.connString = connString;
                 riddle.field = Make<InputField>("field" + n, action.display);
                 riddle.envoi = Make<Button>("envoi" + n, action.display);
                 if (n == 7)

@@ -1,4 +1,5 @@
 using System.Linq;
+using MySql.Data.MySqlClient;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -14,6 +15,14 @@ public class GameTests
     {
         GameObject.all.Clear();
         Program.RegisterScenes();
+        Query("DELETE FROM players; UPDATE questions SET input = NULL");
+    }
+
+    static object Query(string sql)
+    {
+        using var connection = new MySqlConnection(Program.connString);
+        connection.Open();
+        return new MySqlCommand(sql, connection).ExecuteScalar();
     }
 
     static void Play(string scene, params string[] lines)
@@ -49,6 +58,7 @@ public class GameTests
         Assert.True(Shown("errorBut"));
         Program.Do("errorBut");
         Assert.False(Shown("errorBut"));
+        Assert.Null(Query("SELECT name FROM players"));
     }
 
     [Fact]
@@ -58,6 +68,7 @@ public class GameTests
         Assert.Equal("Password", SceneManager.activeScene);
         var data = GameObject.Find("PlayerData").GetComponent<PlayerData>();
         Assert.Equal(("Ann", 15), (data.playerName, data.team));
+        Assert.Equal(15, Query("SELECT team FROM players WHERE name = 'Ann'"));
     }
 
     [Fact]
@@ -93,11 +104,14 @@ public class GameTests
     }
 
     [Fact]
-    public void SendingAnAnswerTauntsThePlayer()
+    public void SendingAnAnswerRecordsItForThePlayersTeamAndTaunts()
     {
         Play("Player", "userField=Ann", "teamField=4", "validBut", "passField=7énigmes", "validBut", "switchPitch",
             "riddle2", "field2=the boat", "envoi2", "riddle7", "field7=a zombie", "envoi7");
         Assert.Contains(Text("field2"), taunts);
         Assert.Contains(Text("field7"), taunts);
+        Assert.Equal("THE BOAT", Query("SELECT input FROM questions WHERE question_id = 2 AND team_id = 4"));
+        Assert.Equal("A ZOMBIE", Query("SELECT input FROM questions WHERE question_id = 7 AND team_id = 4"));
+        Assert.Equal(2L, Query("SELECT COUNT(*) FROM questions WHERE input IS NOT NULL"));
     }
 }

@@ -9,6 +9,7 @@ public class Riddle : MonoBehaviour
     public Button envoi;
     public InputField field;
 
+    public string connString = "SERVER=http://riddles-db.example/phpmyadmin/; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
     MySqlConnection connection;
 
     void Start()
@@ -26,6 +27,8 @@ public class Riddle : MonoBehaviour
     void send()
     {
         string input = field.text;
+        InitConnexion();
+        answer(input);
         int anim;
         anim = UnityEngine.Random.Range(1, 11);
 
@@ -73,7 +76,6 @@ public class Riddle : MonoBehaviour
 
     void InitConnexion()
     {
-        string connString = "SERVER=http://riddles-db.example/phpmyadmin/; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
         connection = new MySqlConnection(connString);
     }
 

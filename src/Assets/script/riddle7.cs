@@ -10,6 +10,7 @@ public class Riddle7 : MonoBehaviour
     public InputField field2;
     public int riddleNbr;
 
+    public string connString = "SERVER=http://riddles-db.example/phpmyadmin/; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
     MySqlConnection connection;
 
     void Start()
@@ -27,6 +28,8 @@ public class Riddle7 : MonoBehaviour
     void send()
     {
         string input = field.text;
+        InitConnexion();
+        answer(input);
         int anim;
         anim = UnityEngine.Random.Range(1, 11);
 
@@ -74,7 +77,6 @@ public class Riddle7 : MonoBehaviour
 
     void InitConnexion()
     {
-        string connString = "SERVER=http://riddles-db.example/phpmyadmin/; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
         connection = new MySqlConnection(connString);
     }
 

@@ -13,6 +13,7 @@ public class Player : MonoBehaviour
     public Button errorBut;
     public PlayerData player;
 
+    public string connString = "SERVER=203.0.113.10/phpmyadmin/; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
     MySqlConnection connection;
 
     public GameObject inputs;
@@ -66,6 +67,7 @@ public class Player : MonoBehaviour
         if (userField.text.Length != 0 && teamField.text.Length != 0 && int.TryParse(teamField.text, out teamNbr) && teamNbr > 0 && teamNbr < 16)
         {
             InitConnexion();
+            newUser(userField.text, teamNbr);
             passingNextScene();
         }
         else
@@ -76,7 +78,6 @@ public class Player : MonoBehaviour
 
     private void InitConnexion()
     {
-        string connString = "SERVER=203.0.113.10/phpmyadmin/; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
         connection = new MySqlConnection(connString);
     }
 
