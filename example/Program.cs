@@ -59,7 +59,6 @@ public static class Program
         SceneManager.scenes["Riddles"] = () =>
         {
             var buttons = new RectTransform[7];
-            var displays = new displayRiddle[7];
             for (int n = 1; n <= 7; n++)
             {
                 var rect = buttons[n - 1] = Make<RectTransform>("riddle" + n);
@@ -68,7 +67,7 @@ public static class Program
                 var action = rect.gameObject.AddComponent<ButtonAction>();
                 action.button = rect.gameObject.AddComponent<Button>();
                 action.display = Make("display" + n, null, false);
-                var display = displays[n - 1] = rect.gameObject.AddComponent<displayRiddle>();
+                var display = rect.gameObject.AddComponent<displayRiddle>();
                 display.i = n;
                 display.buttonRiddle = rect;
                 display.canvasRiddle = action.display.AddComponent<RectTransform>();
@@ -81,7 +80,7 @@ public static class Program
                     riddle.field2 = Make<InputField>("field7b", action.display);
             }
             for (int n = 0; n < 7; n++)
-                displays[n].otherButtons = buttons.Skip(n + 1).ToArray();
+                buttons[n].gameObject.GetComponent<displayRiddle>().otherButtons = buttons.Skip(n + 1).ToArray();
         };
     }
 
