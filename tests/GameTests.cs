@@ -107,11 +107,11 @@ public class GameTests
     public void SendingAnAnswerRecordsItForThePlayersTeamAndTaunts()
     {
         Play("Player", "userField=Ann", "teamField=4", "validBut", "passField=7énigmes", "validBut", "switchPitch",
-            "riddle2", "field2=the boat", "envoi2", "riddle7", "field7=a zombie", "envoi7");
+            "riddle2", "field2=the boat", "envoi2", "riddle7", "field7=a zombie", "field7b=the boat", "envoi7");
         Assert.Contains(Text("field2"), taunts);
         Assert.Contains(Text("field7"), taunts);
         Assert.Equal("THE BOAT", Query("SELECT input FROM questions WHERE question_id = 2 AND team_id = 4"));
-        Assert.Equal("A ZOMBIE", Query("SELECT input FROM questions WHERE question_id = 7 AND team_id = 4"));
+        Assert.Equal("A ZOMBIE / THE BOAT", Query("SELECT input FROM questions WHERE question_id = 7 AND team_id = 4"));
         Assert.Equal(2L, Query("SELECT COUNT(*) FROM questions WHERE input IS NOT NULL"));
     }
 }

@@ -9,7 +9,7 @@ public class Riddle : MonoBehaviour
     public Button envoi;
     public InputField field;
 
-    public string connString = "SERVER=http://riddles-db.example/phpmyadmin/; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
+    public string connString = "SERVER=riddles-db.example; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
     MySqlConnection connection;
 
     void Start()

@@ -10,7 +10,7 @@ public class Riddle7 : MonoBehaviour
     public InputField field2;
     public int riddleNbr;
 
-    public string connString = "SERVER=http://riddles-db.example/phpmyadmin/; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
+    public string connString = "SERVER=riddles-db.example; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
     MySqlConnection connection;
 
     void Start()
@@ -27,7 +27,7 @@ public class Riddle7 : MonoBehaviour
 
     void send()
     {
-        string input = field.text;
+        string input = field.text + " / " + field2.text;
         InitConnexion();
         answer(input);
         int anim;

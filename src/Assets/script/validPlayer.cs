@@ -13,7 +13,7 @@ public class Player : MonoBehaviour
     public Button errorBut;
     public PlayerData player;
 
-    public string connString = "SERVER=203.0.113.10/phpmyadmin/; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
+    public string connString = "SERVER=203.0.113.10; DATABASE=zombies_island; UID=YOUR_DB_USER; PASSWORD=YOUR_DB_PASSWORD; SslMode=Required";
     MySqlConnection connection;
 
     public GameObject inputs;
