@@ -71,13 +71,6 @@ namespace UnityEngine
         public Vector2 offsetMin, sizeDelta;
     }
 
-    public struct Resolution { }
-
-    public static class Screen
-    {
-        public static Resolution currentResolution => new Resolution();
-    }
-
     public static class Random
     {
         static readonly System.Random generator = new System.Random();

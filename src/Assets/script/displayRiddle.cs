@@ -15,7 +15,6 @@ public class displayRiddle : MonoBehaviour
 
     public void pushButtons()
     {
-        Resolution screenInfo = Screen.currentResolution;
         Vector2 witdh = buttonRiddle.sizeDelta;
 
         if (!isDown)
@@ -32,7 +31,6 @@ public class displayRiddle : MonoBehaviour
 
     public void pullButtons()
     {
-        Resolution screenInfo = Screen.currentResolution;
         Vector2 witdh = buttonRiddle.sizeDelta;
 
         if (isDown)
