@@ -15,15 +15,15 @@ public class displayRiddle : MonoBehaviour
 
     public void pushButtons()
     {
-        Vector2 witdh = buttonRiddle.sizeDelta;
+        Vector2 size = buttonRiddle.sizeDelta;
 
         if (!isDown)
         {
             for (int y = 0; y < otherButtons.Length; y++)
             {
-                otherButtons[y].offsetMin -= new Vector2(0, witdh.y * 2 + 15);
+                otherButtons[y].offsetMin -= new Vector2(0, size.y * 2 + 15);
             }
-            canvasRiddle.offsetMin -= new Vector2(canvasRiddle.offsetMin.x, witdh.y);
+            canvasRiddle.offsetMin -= new Vector2(canvasRiddle.offsetMin.x, size.y);
             
             isDown = true;
         }
@@ -31,15 +31,15 @@ public class displayRiddle : MonoBehaviour
 
     public void pullButtons()
     {
-        Vector2 witdh = buttonRiddle.sizeDelta;
+        Vector2 size = buttonRiddle.sizeDelta;
 
         if (isDown)
         {
             for (int y = 0; y < otherButtons.Length; y++)
             {
-                otherButtons[y].offsetMin += new Vector2(0, witdh.y * 2 + 15);
+                otherButtons[y].offsetMin += new Vector2(0, size.y * 2 + 15);
             }
-            canvasRiddle.offsetMin += new Vector2(canvasRiddle.offsetMin.x, witdh.y);
+            canvasRiddle.offsetMin += new Vector2(canvasRiddle.offsetMin.x, size.y);
 
             isDown = false;
         }
